@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace PluginTemplate {
+    public partial class PluginRibbonTab : Microsoft.Windows.Controls.Ribbon.RibbonTab {
+        /// <summary>
+        /// InitializeComponent loads the XAML markup; without it the tab stays unbuilt.
+        /// </summary>
+        public PluginRibbonTab() {
+            InitializeComponent();
+        }
+    }
+}
