@@ -14,6 +14,7 @@ using Microsoft.Scripting.Hosting;
 using IronPython.Hosting;
 using IronPython.Runtime;
 using IronPython.Runtime.Exceptions;
+using List = IronPython.Runtime.PythonList;
 
 using PluginInterface;
 
@@ -121,8 +122,7 @@ namespace PluginIronPython
             // relies on this check having run first.
             selectFiles = PluginInterface.SelectedFiles.GetFileInfo();
 
-            // Zero rows still enables the command, and AddScript_Executed then reads Rows[0].
-            if (selectFiles == null || selectFiles.Rows.Count > 1)
+            if (selectFiles == null || selectFiles.Rows.Count != 1)
             {
                 e.CanExecute = false;
             }
