@@ -121,10 +121,17 @@ namespace MultiPurposeFrame
             if (RefreshView != null) RefreshView();
         }
 
-        private void CloseTab_Click(object sender, RoutedEventArgs e)
+        // 選択中のタブがプラグインのタブならそれを返し、そうでなければnull
+        private TabItem SelectedPluginTab()
         {
             var item = tabs.SelectedItem as TabItem;
-            if (item == null || !Equals(item.Tag, true)) return;
+            return item != null && Equals(item.Tag, true) ? item : null;
+        }
+
+        private void CloseTab_Click(object sender, RoutedEventArgs e)
+        {
+            var item = SelectedPluginTab();
+            if (item == null) return;
             tabs.Items.Remove(item);
             if (ClosePluginTabItem != null) ClosePluginTabItem(item.Content);
         }
@@ -168,8 +175,8 @@ namespace MultiPurposeFrame
 
         public void ChangePluginTabLabel(string label, string tooltip)
         {
-            var item = tabs.SelectedItem as TabItem;
-            if (item == null || !Equals(item.Tag, true)) return;
+            var item = SelectedPluginTab();
+            if (item == null) return;
             item.Header = label;
             item.ToolTip = tooltip;
         }
