@@ -72,12 +72,13 @@ namespace PluginIronPython
                 title.Clear();
                 script.Clear();
             } 
+            Dispatcher.ShutdownStarted += SaveSettings;
         }
 
         /// <summary>
-        /// Settings are written back only when this finalizer runs.
+        /// Settings are written back when the application shuts down.
         /// </summary>
-        ~PluginRibbonTab()
+        private void SaveSettings(object sender, EventArgs e)
         {
             foreach (var item in pyDic)
             {
