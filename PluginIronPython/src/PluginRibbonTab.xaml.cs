@@ -14,7 +14,6 @@ using Microsoft.Scripting.Hosting;
 using IronPython.Hosting;
 using IronPython.Runtime;
 using IronPython.Runtime.Exceptions;
-using List = IronPython.Runtime.PythonList;
 
 using PluginInterface;
 
@@ -214,8 +213,8 @@ namespace PluginIronPython
             scope.SetVariable("mpf_current_folder", PluginInterface.AddressBar.GetAddressText());
 
             // Python lists, so the script can use normal list operations on the names.
-            List folderList = new List();
-            List fileList = new List();
+            PythonList folderList = new PythonList();
+            PythonList fileList = new PythonList();
 
             // 選択されているファイルを抽出
             DataTable selectFiles = PluginInterface.SelectedFiles.GetFileInfo();
