@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace PluginSample
 {
     /// <summary>
-    /// FolderPanel.xamlの相互作用ロジック
+    /// CustomPanel.xamlの相互作用ロジック
     /// </summary>
     public partial class CustomPanel : UserControl
     {
